@@ -83,7 +83,10 @@ namespace lanbemex.tests
             timer.Start();
         }
 
-        /// <summary>Clicks anniu and returns the text of the message box it shows, closing it.</summary>
+        /// <summary>
+        /// Clicks anniu and returns the text of the message box it shows (Mono's MessageBoxForm keeps it
+        /// in msgbox_text), closing it.
+        /// </summary>
         private static string xiaoxi(Form form, string anniu)
         {
             string text = null;
