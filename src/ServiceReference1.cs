@@ -1,6 +1,7 @@
 namespace lanbemex.ServiceReference1
 {
     using System.ServiceModel;
+    using System.Threading;
 
     [ServiceContract(Namespace = "http://tempuri.org/", ConfigurationName = "ServiceReference1.Service1Soap")]
     public interface Service1Soap
@@ -18,9 +19,22 @@ namespace lanbemex.ServiceReference1
         {
         }
 
+        /// <summary>
+        /// Called from a button, on the UI thread. Mono's HTTP channel can post its reply to that
+        /// thread's context while the call blocks it, and then times out; the call runs without it.
+        /// </summary>
         public string register(string code, string name)
         {
-            return base.Channel.register(code, name);
+            SynchronizationContext context = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return base.Channel.register(code, name);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(context);
+            }
         }
     }
 }
