@@ -9,7 +9,6 @@ namespace lanbemex
     using System.Text.RegularExpressions;
     using System.Web;
     using System.Windows.Forms;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Edits where an order came from. The results are left in the static outer_* fields, which the

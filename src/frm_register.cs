@@ -5,7 +5,6 @@ namespace lanbemex
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using System.Runtime.CompilerServices;
 
     public class frm_register : XtraForm
     {

@@ -5,7 +5,6 @@ namespace lanbemex
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using System.Runtime.CompilerServices;
 
     /// <summary>
     /// Dialog that shows the update notes passed to the constructor.
