@@ -40,7 +40,7 @@ namespace lanbemex
         private TextBox textBox_pfjg;
         private TextBox textBox_skfs_hm1;
         private TextBox textBox_skfs_hm2;
-        private string zt;
+        private string zhuangtai;
 
         /// <summary>
         /// When zhuangtai is "fadan", the values are only kept locally. Any other value also saves
@@ -53,7 +53,7 @@ namespace lanbemex
             outer_price = price;
             outer_peiprice = peiprice;
             outer_puber = puber;
-            this.zt = zhuangtai;
+            this.zhuangtai = zhuangtai;
             this.order_id = orderid;
         }
 
@@ -63,28 +63,28 @@ namespace lanbemex
 
         public void check()
         {
-            string str = "";
-            string str2 = "";
+            string tishi = "";
+            string qudao = "";
             if (this.comboBox_skfs.Text != "")
             {
                 // Stored as channel#number1#number2, for example "QQ#abc#123". With no channel
                 // chosen, outer_id becomes empty and any typed numbers are dropped.
-                str2 = this.comboBox_skfs.Text + "#" + this.textBox_skfs_hm1.Text + "#" + this.textBox_skfs_hm2.Text;
+                qudao = this.comboBox_skfs.Text + "#" + this.textBox_skfs_hm1.Text + "#" + this.textBox_skfs_hm2.Text;
             }
             // An empty price is allowed and becomes 0. A non-empty price must pass checknumfloat.
             if ((this.textBox_jdjg.Text != "") && !this.checknumfloat(this.textBox_jdjg.Text))
             {
-                str = "请填写正确的接单价格";
+                tishi = "请填写正确的接单价格";
             }
             else if ((this.textBox_pfjg.Text != "") && !this.checknumfloat(this.textBox_pfjg.Text))
             {
-                str = "请填写正确的赔付价格";
+                tishi = "请填写正确的赔付价格";
             }
             else
             {
                 // This branch is reached only when both prices are valid. A rejected entry leaves
                 // the earlier values untouched and the form open.
-                outer_id = str2;
+                outer_id = qudao;
                 if (this.textBox_jdjg.Text != "")
                 {
                     outer_price = Convert.ToDecimal(this.textBox_jdjg.Text);
@@ -102,8 +102,8 @@ namespace lanbemex
                     outer_peiprice = 0M;
                 }
                 outer_puber = this.textBox_fdy.Text;
-                str = "";
-                if (this.zt != "fadan")
+                tishi = "";
+                if (this.zhuangtai != "fadan")
                 {
                     NameValueCollection values = new NameValueCollection();
                     values.Add("order.id", this.order_id.ToString());
@@ -117,9 +117,9 @@ namespace lanbemex
                 }
                 base.Close();
             }
-            if (str != "")
+            if (tishi != "")
             {
-                MessageBox.Show(str);
+                MessageBox.Show(tishi);
             }
         }
 
@@ -217,24 +217,24 @@ namespace lanbemex
             gongneng.setfrmskin(this);
             // The INI value is only a fallback. A non-empty outer_puber replaces it below.
             this.textBox_fdy.Text = Win32API.INIGetStringValue(this.file, "frm_ddly", "textBox_fdy", null);
-            string str = "";
-            string str2 = "";
-            string str3 = "";
+            string skfs = "";
+            string skfs_hm1 = "";
+            string skfs_hm2 = "";
             // The '#' must come after at least one character. With two parts, number2 stays empty;
             // parts past the third are ignored.
             if ((outer_id != "") && ((outer_id != null) && (outer_id.IndexOf("#") > 0)))
             {
-                string[] strArray = outer_id.Split(new char[] { '#' });
-                str = strArray[0];
-                str2 = strArray[1];
-                if (strArray.Length == 3)
+                string[] fenduan = outer_id.Split(new char[] { '#' });
+                skfs = fenduan[0];
+                skfs_hm1 = fenduan[1];
+                if (fenduan.Length == 3)
                 {
-                    str3 = strArray[2];
+                    skfs_hm2 = fenduan[2];
                 }
             }
-            this.comboBox_skfs.Text = str;
-            this.textBox_skfs_hm1.Text = str2;
-            this.textBox_skfs_hm2.Text = str3;
+            this.comboBox_skfs.Text = skfs;
+            this.textBox_skfs_hm1.Text = skfs_hm1;
+            this.textBox_skfs_hm2.Text = skfs_hm2;
             // Zero counts as unset and leaves the box empty. This matches how check turns an empty
             // box into 0.
             if (outer_price != 0M)

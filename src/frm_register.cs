@@ -104,9 +104,9 @@ namespace lanbemex
         private void simpleButton1_Click(object sender, EventArgs e)
         {
             ServiceReference1.Service1SoapClient client = new ServiceReference1.Service1SoapClient();
-            string str = client.register(this.textEdit_zhucecode.Text, this.textEdit_name.Text);
-            MessageBox.Show(str);
-            if (str == "注册成功")
+            string jieguo = client.register(this.textEdit_zhucecode.Text, this.textEdit_name.Text);
+            MessageBox.Show(jieguo);
+            if (jieguo == "注册成功")
             {
                 base.Close();
             }
