@@ -10,7 +10,7 @@ namespace lanbemex.tests
     using Xunit;
 
     /// <summary>
-    /// Each job through the real forms, opened from the main window, against the stand-in servers.
+    /// What each dialog does, through the real forms, opened from the main window, against the stand-in servers.
     /// </summary>
     public class gongzuo_tests : IDisposable
     {
